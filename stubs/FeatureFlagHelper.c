@@ -110,6 +110,17 @@ static void widen(const char *text, uint16_t *buffer, int size)
     buffer[i] = 0;
 }
 
+/* Writes the value of the UTF-16 key into buffer and returns 1 when the key is listed. */
+static int string_value(const uint16_t *key, uint16_t *buffer, int size)
+{
+    char name[MAX_TEXT];
+    char value[MAX_TEXT];
+    narrow(key, name, sizeof name);
+    int found = lookup(name, value, sizeof value);
+    widen(value, buffer, size);
+    return found;
+}
+
 #define PARAMETERLESS_FLAG(name) int name(void) { return flag(#name); }
 
 PARAMETERLESS_FLAG(isAuthmanLiteEnabled)
@@ -206,12 +217,7 @@ int isSentryCrashReportingEnabled(int isProcessImpersonationNeeded)
 
 int getFeatureFlagStringValue(const uint16_t *key, uint16_t *flagValue, int flagValueSize)
 {
-    char name[MAX_TEXT];
-    char value[MAX_TEXT];
-    narrow(key, name, sizeof name);
-    int found = lookup(name, value, sizeof value);
-    widen(value, flagValue, flagValueSize);
-    return found ? FLAG_FOUND : FLAG_NOTFOUND;
+    return string_value(key, flagValue, flagValueSize) ? FLAG_FOUND : FLAG_NOTFOUND;
 }
 
 int getFeatureFlagDwordValue(const uint16_t *key, int *status, int isProcessImpersonationNeeded, void *sessionToken)
@@ -283,10 +289,5 @@ uint32_t GetFeatureFlagDword(const uint16_t *flagName, int isProcessImpersonatio
 
 int GetFeatureFlagString(const uint16_t *flagName, uint16_t *flagValue, int flagValueSize, int isProcessImpersonationNeeded, void *sessionToken)
 {
-    char name[MAX_TEXT];
-    char value[MAX_TEXT];
-    narrow(flagName, name, sizeof name);
-    int found = lookup(name, value, sizeof value);
-    widen(value, flagValue, flagValueSize);
-    return found ? 0 : 1;
+    return string_value(flagName, flagValue, flagValueSize) ? 0 : 1;
 }
