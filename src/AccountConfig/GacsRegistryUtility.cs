@@ -50,9 +50,9 @@ namespace AccountConfig
 
                     if (value != null)
                     {
-                        // double.Parse uses the current culture, so a value such as "1.5" can be
-                        // read differently depending on locale.
-                        timerIntervalInMS = double.Parse(value.ToString()!) * 1000; // converting seconds to milliseconds
+                        // Parsed with the invariant culture, so a value such as "1.5" reads the same
+                        // in every locale.
+                        timerIntervalInMS = double.Parse(value.ToString()!, System.Globalization.CultureInfo.InvariantCulture) * 1000; // converting seconds to milliseconds
                     }
                 }
             }
@@ -81,7 +81,7 @@ namespace AccountConfig
 
                     if (value != null)
                     {
-                        timerIntervalInMS = double.Parse(value.ToString()!) * 1000; // converting seconds to milliseconds
+                        timerIntervalInMS = double.Parse(value.ToString()!, System.Globalization.CultureInfo.InvariantCulture) * 1000; // converting seconds to milliseconds
                     }
                 }
             }

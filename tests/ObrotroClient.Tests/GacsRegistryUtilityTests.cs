@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Runtime.InteropServices;
 using System.Text;
 using AccountConfig;
@@ -84,6 +85,24 @@ namespace ObrotroClient.Tests
 
             Assert.Equal(600000, GacsRegistryUtility.GetGacsSettingsFetchIntervalInMS());
             Assert.Equal(7200000, GacsRegistryUtility.GetGacsDiscoveryRefreshIntervalInMS());
+        }
+
+        [Fact]
+        public void RefreshIntervalsReadTheSameInEveryCulture()
+        {
+            TestEnvironment.SetValue(Registry.LocalMachine, DazzlePath, "GacsSettingsFetchIntervalInSeconds", "1.5");
+            TestEnvironment.SetValue(Registry.LocalMachine, DazzlePath, "GacsDiscoveryRefreshIntervalInSeconds", "0.5");
+            var culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                Assert.Equal(1500, GacsRegistryUtility.GetGacsSettingsFetchIntervalInMS());
+                Assert.Equal(500, GacsRegistryUtility.GetGacsDiscoveryRefreshIntervalInMS());
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
+            }
         }
 
         [Fact]
