@@ -127,7 +127,7 @@ namespace AccountConfig
         }
 
         /// <summary>
-        /// An empty string means the key could not be opened or reading failed.
+        /// An empty string means the value is not set, the key could not be opened or reading failed.
         /// </summary>
         public static string GetGACSConfiguredStoreSRID()
         {
@@ -137,7 +137,7 @@ namespace AccountConfig
                 using var key = Registry.CurrentUser.OpenSubKey(DazzleRegistryPath);
                 if (key != null)
                 {
-                    value = (string?)key.GetValue(GACSConfiguredStoreSRID);
+                    value = (string?)key.GetValue(GACSConfiguredStoreSRID) ?? string.Empty;
                 }
             }
             catch (Exception exception)

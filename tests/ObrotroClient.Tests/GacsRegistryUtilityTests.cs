@@ -142,7 +142,7 @@ namespace ObrotroClient.Tests
             Assert.Equal("store-srid-1", GacsRegistryUtility.GetGACSConfiguredStoreSRID());
 
             GacsRegistryUtility.DeleteGACSConfiguredStoreSRID();
-            Assert.True(string.IsNullOrEmpty(GacsRegistryUtility.GetGACSConfiguredStoreSRID()));
+            Assert.Equal(string.Empty, GacsRegistryUtility.GetGACSConfiguredStoreSRID());
         }
     }
 }
