@@ -112,19 +112,19 @@ namespace AccountConfig
         /// A null argument gives an empty string, not null. Otherwise WorkspaceURL wins and
         /// StoreFrontURL is the fallback.
         /// </summary>
-        public static string? GetConfigURLFromGACSMetaData(GACSMeta? gacsMedata)
+        public static string? GetConfigURLFromGACSMetaData(GACSMeta? gacsMetaData)
         {
-            if (gacsMedata == null)
+            if (gacsMetaData == null)
             {
                 return string.Empty;
             }
 
-            if (string.IsNullOrEmpty(gacsMedata?.WorkspaceURL))
+            if (string.IsNullOrEmpty(gacsMetaData.WorkspaceURL))
             {
-                return gacsMedata?.StoreFrontURL;
+                return gacsMetaData.StoreFrontURL;
             }
 
-            return gacsMedata?.WorkspaceURL;
+            return gacsMetaData.WorkspaceURL;
         }
 
         /// <summary>
