@@ -305,7 +305,7 @@ namespace Obrotro.FeatureFlagsWrapper
                 {
                     // A missing export does not fail initialisation. Only that flag falls back, so
                     // an older library still serves the flags it has.
-                    foreach (var method in Enum.GetValues(typeof(FeatureFlagHelperMethods)))
+                    foreach (FeatureFlagHelperMethods method in Enum.GetValues(typeof(FeatureFlagHelperMethods)))
                     {
                         IntPtr functionPtr = GetProcAddress(_moduleHandle, method.ToString());
                         if (functionPtr == IntPtr.Zero)
@@ -314,7 +314,7 @@ namespace Obrotro.FeatureFlagsWrapper
                         }
                         else
                         {
-                            _functions[(FeatureFlagHelperMethods)method] = functionPtr;
+                            _functions[method] = functionPtr;
                         }
                     }
                     // Reached even when no export resolved. The library then counts as loaded, but
@@ -815,7 +815,7 @@ namespace Obrotro.FeatureFlagsWrapper
                 // string. A null key becomes an empty StringBuilder, so it is sent as an empty
                 // string.
                 bool result = isFeatureMethod.Invoke(new StringBuilder(strFeatureKey), ref status);
-                found = (status == FEATURE_FLAG_STATUS.FLAG_FOUND) ? true : false;
+                found = status == FEATURE_FLAG_STATUS.FLAG_FOUND;
                 return result;
             }
             catch (Exception ex)
@@ -966,7 +966,7 @@ namespace Obrotro.FeatureFlagsWrapper
                 // Preset to NOTFOUND for the same reason as in isFeatureEnabled.
                 FEATURE_FLAG_STATUS status = FEATURE_FLAG_STATUS.FLAG_NOTFOUND;
                 int result = isFeatureMethod.Invoke(new StringBuilder(strFeatureKey), ref status, isProcessImpersonationNeeded, hSessionToken);
-                found = (status == FEATURE_FLAG_STATUS.FLAG_FOUND) ? true : false;
+                found = status == FEATURE_FLAG_STATUS.FLAG_FOUND;
                 return result;
             }
             catch (Exception ex)
