@@ -173,11 +173,11 @@ namespace Obrotro.FeatureFlagsWrapper
 
 
         /// <summary>
-        /// Reads the library path from the FeatureFlagHelperPath key, using modulePath as the value
-        /// name. HKLM is tried first and HKCU only when the HKLM key is absent. Returns an empty
-        /// string when neither key or value exists, or when reading throws.
+        /// Reads the library path from the FeatureFlagHelperPath key, using modulePathName as the
+        /// value name. HKLM is tried first and HKCU only when the HKLM key is absent. Returns an
+        /// empty string when neither key or value exists, or when reading throws.
         /// </summary>
-        private static string GetModulePath(string modulePath)
+        private static string GetModulePath(string modulePathName)
         {
             string emptyPath = String.Empty;
             string moduleDllPath = String.Empty;
@@ -194,7 +194,7 @@ namespace Obrotro.FeatureFlagsWrapper
                 }
                 // A value that is present but not a string makes the cast throw, and the catch
                 // then returns the empty path.
-                moduleDllPath = (string)(moduleRegistryInfoKey?.GetValue(modulePath, emptyPath) ?? emptyPath);
+                moduleDllPath = (string)(moduleRegistryInfoKey?.GetValue(modulePathName, emptyPath) ?? emptyPath);
                 if (String.IsNullOrEmpty(moduleDllPath))
                 {
                     Trace.WriteLine("ERROR: Couldn't read FeatureFlagHelper dll registry path");
@@ -221,24 +221,24 @@ namespace Obrotro.FeatureFlagsWrapper
         /// </summary>
         private static string GetModulePathName()
         {
-            string ModulePath;
+            string modulePathName;
             // Uses the process architecture rather than the OS architecture, because a native
             // library can only load into a process of matching bitness.
             switch (RuntimeInformation.ProcessArchitecture)
             {
                 case Architecture.X64:
-                    ModulePath = "X64";
+                    modulePathName = "X64";
                     break;
 
                 case Architecture.Arm64:
-                    ModulePath = "ARM64";
+                    modulePathName = "ARM64";
                     break;
 
                 default:
-                    ModulePath = "X86";
+                    modulePathName = "X86";
                     break;
             }
-            return ModulePath;
+            return modulePathName;
         }
 
         /// <summary>
